@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class WaterSimpleScript : MonoBehaviour 
+{
+
+	private Renderer rend;
+	public Vector2 offestValue;
+	
+	// Use this for initialization
+	void Start () 
+	{
+		rend = renderer;
+	}
+	
+	// Update is called once per frame
+	void FixedUpdate () 
+	{
+		rend.material.mainTextureOffset += offestValue;
+	}
+}

@@ -87,7 +87,7 @@ public class FPC : MonoBehaviour {
 	
 	// Прицел(?)
 	private void UpdateCameraRotation(){
-		cameraTform.Rotate(deltaView.delta.y, 0, 0, Space.World);
+		cameraTform.Rotate(deltaView.delta.y, 0, 0, Space.Self);
 		float zAngle = cameraTform.localEulerAngles.x;
 		if(Mathf.Abs(zAngle) > 180){
 			zAngle -= 360 * Mathf.Sign(zAngle);

@@ -31,7 +31,7 @@ public class ShooterController : MonoBehaviour {
 
 	protected void Update(){
 
-		if (spawnedEnemy >= maxCountOfEnemy && existingEnemy == 0) {
+		if (spawnedEnemy >= maxCountOfEnemy && existingEnemy == 0 && UserInterface.Instance.Mode != InterfaceMode.Win) {
 			UserInterface.Instance.Mode = InterfaceMode.Win;
 			SoundPlayer.PlaySound("win");
 		}

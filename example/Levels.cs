@@ -43,6 +43,21 @@ public static class Levels {
 		zone.AddComponent<DestroyOut> ();
 	}
 
+	// The three guns have the same fields
+	static T Gun<T> (GameObject cam, SmartButton fire, GameObject bullet, GameObject flash, Transform shotPoint, float fireDelay, float fireSpread) where T : MonoBehaviour {
+		dynamic gun = cam.AddComponent<T> ();
+		gun.fireButton = fire;
+		gun.bulletPrefab = bullet;
+		gun.shotFlash = true;
+		gun.flash = flash;
+		gun.shotPoint = shotPoint;
+		gun.fireForce = 30;
+		gun.fireDelay = fireDelay;
+		gun.fireSpread = fireSpread;
+		gun.shotClips = new AudioClip[] { new AudioClip { name = typeof (T).Name + " shot" } };
+		return (T)gun;
+	}
+
 	public static void MenuSample () {
 		Camera (new Vector3 (0, 1, -10));
 		new GameObject ("TouchController").AddComponent<TouchController> ();
@@ -98,6 +113,7 @@ public static class Levels {
 		Transform shotPoint = Make ("Shot Point", new Vector3 (0.3f, 1.4f, 1.2f), cam.transform).transform;
 		FPS fps = player.AddComponent<FPS> ();
 		fps.movementSpeed = 5;
+		fps.jumpSpeed = 15;
 		fps.cameraTform = cam.transform;
 		fps.weapons = new GameObject[3];
 		string[] names = { "pistol", "machinegun", "shotgun" };
@@ -109,39 +125,12 @@ public static class Levels {
 		fps.machinegunTexture = Interface.GetTexture ("machinegun");
 		fps.shotgunTexture = Interface.GetTexture ("shotgun");
 
-		fps.pistol = cam.AddComponent<Pistol> ();
-		fps.pistol.fireButton = fire;
-		fps.pistol.bulletPrefab = bullet;
-		fps.pistol.shotFlash = true;
-		fps.pistol.flash = flash;
-		fps.pistol.shotPoint = shotPoint;
-		fps.pistol.fireForce = 30;
-		fps.pistol.fireDelay = 0.3f;
-		fps.pistol.fireSpread = 1;
-		fps.pistol.shotClips = new AudioClip[] { new AudioClip { name = "pistol shot" } };
-		fps.machinegun = cam.AddComponent<Machinegun> ();
+		fps.pistol = Gun<Pistol> (cam, fire, bullet, flash, shotPoint, 0.3f, 1);
+		fps.machinegun = Gun<Machinegun> (cam, fire, bullet, flash, shotPoint, 0.1f, 2);
 		fps.machinegun.enabled = false;
-		fps.machinegun.fireButton = fire;
-		fps.machinegun.bulletPrefab = bullet;
-		fps.machinegun.shotFlash = true;
-		fps.machinegun.flash = flash;
-		fps.machinegun.shotPoint = shotPoint;
-		fps.machinegun.fireForce = 30;
-		fps.machinegun.fireDelay = 0.1f;
-		fps.machinegun.fireSpread = 2;
-		fps.machinegun.shotClips = new AudioClip[] { new AudioClip { name = "machinegun shot" } };
-		fps.shotgun = cam.AddComponent<Shotgun> ();
+		fps.shotgun = Gun<Shotgun> (cam, fire, bullet, flash, shotPoint, 0.6f, 3);
 		fps.shotgun.enabled = false;
-		fps.shotgun.fireButton = fire;
-		fps.shotgun.bulletPrefab = bullet;
-		fps.shotgun.shotFlash = true;
-		fps.shotgun.flash = flash;
-		fps.shotgun.shotPoint = shotPoint;
-		fps.shotgun.fireForce = 30;
-		fps.shotgun.fireDelay = 0.6f;
-		fps.shotgun.fireSpread = 3;
 		fps.shotgun.bulletsPerShot = 5;
-		fps.shotgun.shotClips = new AudioClip[] { new AudioClip { name = "shotgun shot" } };
 
 		// The bots come from the far side, past a wall and a turret
 		Spawner spawner = Make ("Spawner", new Vector3 (0, 1, 20)).AddComponent<Spawner> ();

@@ -109,7 +109,7 @@ public class WorldTests {
 		});
 		Assert.Contains ("sound: loose", output);
 		Assert.Equal (InterfaceMode.Loose, UserInterface.Instance.Mode);
-		Assert.True (Play.Shows ("Loose"));
+		Assert.True (Play.Shows ("You lose!"));
 		Assert.False (Play.Shows ("crosshair"));
 		Assert.True (player);
 	}
@@ -179,7 +179,7 @@ public class WorldTests {
 		Assert.Single (output.Split ('\n'), l => l.Trim () == "sound: win");
 		Assert.InRange (ShooterController.Instance.killedEnemy, 4, 7);
 		Assert.True (Play.Shows ("Scores: " + ShooterController.Instance.killedEnemy));
-		Assert.True (Play.Shows ("Win"));
+		Assert.True (Play.Shows ("You win!"));
 	}
 
 	[Fact]
@@ -211,7 +211,7 @@ public class WorldTests {
 		Assert.Equal (1, Play.Count ("Explosion(Clone)"));
 		Play.Frames (60);
 		Assert.Equal (InterfaceMode.Win, UserInterface.Instance.Mode);
-		Assert.True (Play.Shows ("Win"));
+		Assert.True (Play.Shows ("You win!"));
 		Assert.Equal (0, Play.Count ("Explosion(Clone)"));
 	}
 

@@ -19,7 +19,6 @@ public static class Play {
 	}
 
 	public static void Build (Action builder) {
-		Levels.Register ();
 		Engine.Build (builder);
 	}
 

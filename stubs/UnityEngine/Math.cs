@@ -106,7 +106,6 @@ namespace UnityEngine {
 				return new Quaternion ((z.x + x.z) / s, (z.y + y.z) / s, s / 4, (x.y - y.x) / s);
 			}
 		}
-		public static Quaternion LookRotation (Vector3 forward) { return LookRotation (forward, Vector3.up); }
 
 		public static Quaternion Lerp (Quaternion a, Quaternion b, float t) {
 			t = Mathf.Clamp01 (t);

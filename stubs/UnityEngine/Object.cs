@@ -54,7 +54,6 @@ namespace UnityEngine {
 			components.Add (transform);
 			Engine.objects.Add (this);
 		}
-		public GameObject () : this ("New Game Object") { }
 
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy {

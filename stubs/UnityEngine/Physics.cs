@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse }
 
 	public class Rigidbody : Component {
 		public Vector3 velocity;
@@ -13,12 +13,7 @@ namespace UnityEngine {
 		public bool useGravity = true, isKinematic;
 
 		public void AddForce (Vector3 force, ForceMode mode = ForceMode.Force) {
-			switch (mode) {
-			case ForceMode.Force: velocity += force / mass * Time.deltaTime; break;
-			case ForceMode.Acceleration: velocity += force * Time.deltaTime; break;
-			case ForceMode.Impulse: velocity += force / mass; break;
-			default: velocity += force; break;
-			}
+			velocity += force / mass * (mode == ForceMode.Impulse ? 1 : Time.deltaTime);
 		}
 	}
 

@@ -26,8 +26,12 @@ public static class Play {
 		for (int i = 0; i < n; i++) Engine.Frame ();
 	}
 
+	public static T[] All<T> () {
+		return Engine.objects.Where (o => o.activeInHierarchy).Select (o => o.GetComponent<T> ()).Where (c => c != null).ToArray ();
+	}
+
 	public static T Find<T> () {
-		return Engine.objects.Where (o => o.activeInHierarchy).Select (o => o.GetComponent<T> ()).FirstOrDefault (c => c != null);
+		return All<T> ().FirstOrDefault ();
 	}
 
 	public static int Count (string name) {

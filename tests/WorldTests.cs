@@ -36,10 +36,6 @@ public class WorldTests {
 		cam.transform.position = new Vector3 (0, 0, -10);
 	}
 
-	static T[] All<T> () {
-		return Engine.objects.Where (o => o.activeInHierarchy).Select (o => o.GetComponent<T> ()).Where (c => c != null).ToArray ();
-	}
-
 	[Fact]
 	public void BulletDamagesTheRootOfWhatItHitsAndDies () {
 		Bullet bullet = null;
@@ -171,7 +167,7 @@ public class WorldTests {
 		Play.Level (1);
 		string output = Play.Output (() => {
 			for (int i = 0; i < 600; i++) {
-				foreach (Bot bot in All<Bot> ()) bot.Kill ();
+				foreach (Bot bot in Play.All<Bot> ()) bot.Kill ();
 				Play.Frames (1);
 			}
 		});
@@ -196,9 +192,9 @@ public class WorldTests {
 			gun.fireDelay = 0.5f;
 		});
 		Play.Frames (26);
-		Assert.InRange (All<Bullet> ().Single ().rigidbody.velocity.x, 19.9f, 20);
+		Assert.InRange (Play.All<Bullet> ().Single ().rigidbody.velocity.x, 19.9f, 20);
 		Play.Frames (25);
-		Assert.Equal (2, All<Bullet> ().Length);
+		Assert.Equal (2, Play.All<Bullet> ().Length);
 	}
 
 	[Fact]

@@ -55,18 +55,19 @@ namespace UnityEngine {
 		public static Vector3 gravity = new Vector3 (0, -9.81f, 0);
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> (), triggered = new HashSet<(Collider, Collider)> ();
 
-		static Collider[] Colliders () {
-			return Engine.objects.Where (go => go.activeInHierarchy).SelectMany (go => go.components.OfType<Collider> ()).ToArray ();
+		// The components of a kind on the objects in the level.
+		static T[] Live<T> () {
+			return Engine.objects.Where (go => go.activeInHierarchy).SelectMany (go => go.components.OfType<T> ()).ToArray ();
 		}
 
 		// Moves the bodies, then sends collision and trigger messages to both objects of each pair.
 		internal static void Step () {
-			foreach (Rigidbody r in Engine.objects.Where (go => go.activeInHierarchy).SelectMany (go => go.components.OfType<Rigidbody> ()).ToArray ()) {
+			foreach (Rigidbody r in Live<Rigidbody> ()) {
 				if (r.isKinematic) continue;
 				if (r.useGravity) r.velocity += gravity * Time.deltaTime;
 				r.transform.position += r.velocity * Time.deltaTime;
 			}
-			Collider[] cs = Colliders ();
+			Collider[] cs = Live<Collider> ();
 			HashSet<(Collider, Collider)> nowTouching = new HashSet<(Collider, Collider)> (), nowTriggered = new HashSet<(Collider, Collider)> ();
 			for (int i = 0; i < cs.Length; i++)
 				for (int j = i + 1; j < cs.Length; j++) {
@@ -94,7 +95,7 @@ namespace UnityEngine {
 		// Hits non-trigger boxes, skipping those that hold the origin.
 		public static bool Raycast (Vector3 origin, Vector3 direction, float distance) {
 			Vector3 d = direction.normalized;
-			foreach (Collider c in Colliders ()) {
+			foreach (Collider c in Live<Collider> ()) {
 				Bounds b = c.bounds;
 				if (c.isTrigger || b.Contains (origin)) continue;
 				float near = 0, far = distance;

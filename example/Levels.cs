@@ -92,7 +92,7 @@ public static class Levels {
 		bot.speed = 2;
 		bot.attackDelay = 1;
 		bot.attackDistance = 6;
-		bot.jumpSpeed = 8;
+		bot.jumpSpeed = 2;
 		bot.damage = 10;
 		bot.healthBar = Make ("Health Bar", new Vector3 (0, 1.5f, 0), botPrefab.transform).transform;
 		bot.HBGreen = Make ("HB Green", new Vector3 (0, 1.5f, 0), bot.healthBar).transform;

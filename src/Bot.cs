@@ -65,7 +65,7 @@ public class Bot : HealthBarDO {
 	
 	void Jump(){
 		if (character.isGrounded && jumpDelay>1) {
-			Vector3 jumpVector = Tform.up * jumpSpeed * Time.deltaTime;
+			Vector3 jumpVector = Tform.up * jumpSpeed;
 			character.Move(Vector3.Lerp(Tform.position, jumpVector, 1));
 			jumpDelay = 0;
 		}

@@ -36,8 +36,8 @@ public class BotMachinegun : MonoBehaviour {
 			readyToFire = false;
 			timer = 0;
 			
-			float featherX = UnityEngine.Random.Range (-fireSpread, fireSpread+1);
-			float featherY = UnityEngine.Random.Range (-fireSpread, fireSpread+1);
+			float featherX = UnityEngine.Random.Range (-fireSpread, fireSpread);
+			float featherY = UnityEngine.Random.Range (-fireSpread, fireSpread);
 			Vector3 firePoint;
 
 			if(shotPoint){

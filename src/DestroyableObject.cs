@@ -34,7 +34,7 @@ public class DestroyableObject : PhysicalGameObject {
 		if (deathClips.Length > 0) {
 			AudioClip dc = deathClips[Random.Range(0, deathClips.Length)];
 			if(dc){
-				audio.PlayOneShot(dc);
+				AudioSource.PlayClipAtPoint(dc, transform.position);
 			}
 		}
 

@@ -54,7 +54,7 @@ public class FPC : MonoBehaviour {
 		movement += Physics.gravity / 10;
 		movement *= movementSpeed;
 
-		if (Input.GetKeyDown(KeyCode.Space) || jumpButton.buttonState == SmartButton.ButtonState.Stay) {
+		if (Input.GetKey(KeyCode.Space) || jumpButton.buttonState == SmartButton.ButtonState.Stay) {
 			// Можно ли прыгнуть
 			if (character.isGrounded) {
 				jumpUp = true;

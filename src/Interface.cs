@@ -411,9 +411,9 @@ public static class Interface {
 		foreach (Touch touch in Input.touches)  {
 			if (touch.position.x >= rect.x && touch.position.x <= rect.x+rect.width) {
 				// Touch y counts upward from the bottom while GUI rects count downward from the
-				// top, so the rect's vertical span is flipped against fullScreen.height. Example:
-				// with height 648, a rect at y 500 with height 100 accepts touch y from 48 to 148.
-				if (touch.position.y >= fullScreen.height - rect.y-rect.height && touch.position.y <= fullScreen.height - rect.y) {
+				// top, so the rect's vertical span is flipped against Screen.height. Example:
+				// with height 768, a rect at y 500 with height 100 accepts touch y from 168 to 268.
+				if (touch.position.y >= Screen.height - rect.y-rect.height && touch.position.y <= Screen.height - rect.y) {
 					return true;
 				}
 			}

@@ -44,8 +44,8 @@ public class Machinegun : MonoBehaviour {
 			readyToFire = false;
 			timer = 0;
 			
-			float featherX = UnityEngine.Random.Range (-fireSpread, fireSpread+1);
-			float featherY = UnityEngine.Random.Range (-fireSpread, fireSpread+1);
+			float featherX = UnityEngine.Random.Range (-fireSpread, fireSpread);
+			float featherY = UnityEngine.Random.Range (-fireSpread, fireSpread);
 			Vector3 firePoint;
 
 			if(shotPoint){
@@ -60,7 +60,7 @@ public class Machinegun : MonoBehaviour {
 			go.rigidbody.AddForce(go.transform.forward * fireForce, ForceMode.Impulse);
 
 			if(shotFlash){
-				GameObject flash1 = Instantiate(flash, shotPoint.position, Quaternion.identity) as GameObject; 
+				GameObject flash1 = Instantiate(flash, firePoint, Quaternion.identity) as GameObject; 
 				Destroy(flash1, 0.02f);
 			}
 

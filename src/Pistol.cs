@@ -49,9 +49,9 @@ public class Pistol : MonoBehaviour {
 			timer = 0;
 			
 			// Random.Range on floats includes both ends, so fireSpread 2 gives an offset anywhere
-			// from -2 to 3 degrees; spreadX tilts pitch and spreadY turns yaw.
-			float spreadX = Random.Range (-fireSpread, fireSpread + 1);
-			float spreadY = Random.Range (-fireSpread, fireSpread + 1);
+			// from -2 to 2 degrees; spreadX tilts pitch and spreadY turns yaw.
+			float spreadX = Random.Range (-fireSpread, fireSpread);
+			float spreadY = Random.Range (-fireSpread, fireSpread);
 			
 			Vector3 startPos;
 			if (shotPoint) {

@@ -21,7 +21,7 @@ public class ShooterController : MonoBehaviour {
 
 	public bool canSpawn {
 		get {
-			if (existingEnemy <= maxExistngEnemy && spawnedEnemy<=maxCountOfEnemy) {
+			if (existingEnemy < maxExistngEnemy && spawnedEnemy<maxCountOfEnemy) {
 				return true;
 			} else {
 				return false;

@@ -47,10 +47,10 @@ public class Shotgun : MonoBehaviour {
 			// If bulletsPerShot is zero or less, the loop spawns nothing, yet the cooldown still
 			// restarts.
 			for (int i=0;i<bulletsPerShot;i++) {
-				float spreadX = Random.Range (-fireSpread, fireSpread + 1);
-				// Yaw spread is doubled, so fireSpread 3 gives yaw from -6 to 7 degrees against
-				// pitch from -3 to 4, a wider horizontal spray.
-				float spreadY = Random.Range (-fireSpread*2, fireSpread*2 + 1);
+				float spreadX = Random.Range (-fireSpread, fireSpread);
+				// Yaw spread is doubled, so fireSpread 3 gives yaw from -6 to 6 degrees against
+				// pitch from -3 to 3, a wider horizontal spray.
+				float spreadY = Random.Range (-fireSpread*2, fireSpread*2);
 				
 				Vector3 startPos;
 				if (shotPoint) {

@@ -34,7 +34,7 @@ public class Spawner : MonoBehaviour {
 		ShooterController.Instance.existingEnemy += spawnCount;
 		ShooterController.Instance.spawnedEnemy += spawnCount;
 		for (int i = 0; i < spawnCount; i++) {
-			Vector3 spawnPos = new Vector3(tform.position.x + Random.Range(-spawnSpread, spawnSpread+1), tform.position.y, tform.position.z + Random.Range(-spawnSpread, spawnSpread+1));
+			Vector3 spawnPos = new Vector3(tform.position.x + Random.Range(-spawnSpread, spawnSpread), tform.position.y, tform.position.z + Random.Range(-spawnSpread, spawnSpread));
 			Bot bot = ((GameObject)Instantiate(botPrefab, spawnPos, botPrefab.transform.rotation)).GetComponent<Bot>();
 			bot.target = botTarget;
 		}

@@ -60,6 +60,7 @@ public class SplineMove : MonoBehaviour {
 		if (displayPreview == false){
 			isPreviewEnabled = false;
 		}else{
+			isPreviewEnabled = true;
 			spheres = new GameObject[SpheresCount];
 			for (int i = 0; i< SpheresCount; i++){
 				spheres[i] = ((GameObject)Instantiate(spherePrefab, new Vector3(-9999, -9999, -9999), Quaternion.identity));
@@ -78,16 +79,15 @@ public class SplineMove : MonoBehaviour {
 		}
 		if (start != null && start.position != startPos) {
 			startPos = start.position;
+			changeBezier();
 		}
 
 		if (targetPos != targetLastPosition) {
 			changeBezier();
 		}
 		if (isPreviewEnabled){
-			if (targetPos != targetLastPosition){
-				for (int i = 0; i< spheres.Length; i++){
-					spheres[i].transform.position = curve.GetPoint(i*0.1f/(spheres.Length/10f));
-				}
+			for (int i = 0; i< spheres.Length; i++){
+				spheres[i].transform.position = curve.GetPoint(i*0.1f/(spheres.Length/10f));
 			}
 			if (target != null) {
 				targetLastPosition = target.position;

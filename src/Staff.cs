@@ -68,6 +68,7 @@ public class Staff : MonoBehaviour {
 				bullet.transform.parent = null;
 				bullet.GetComponent<MagicBall>().Shot();
 				bullet.rigidbody.AddForce (bullet.transform.forward * fireForce, ForceMode.Impulse);
+				bullet = null;
 				
 				if (shotClips.Length > 0) {
 					AudioClip fireSound = shotClips[Random.Range (0, shotClips.Length)];
@@ -81,8 +82,8 @@ public class Staff : MonoBehaviour {
 	
 	void CreateBullet () {
 		if (readyToFire) {
-			float spreadX = Random.Range (-fireSpread, fireSpread + 1);
-			float spreadY = Random.Range (-fireSpread, fireSpread + 1);
+			float spreadX = Random.Range (-fireSpread, fireSpread);
+			float spreadY = Random.Range (-fireSpread, fireSpread);
 			
 			Vector3 startPos;
 			if (shotPoint) {

@@ -57,7 +57,7 @@ public class Sword : MonoBehaviour {
 			// height.
 			swordTform.Translate ((endPos.localPosition - startPos.localPosition) * Time.deltaTime * animationSpeed * 5,Space.Self);
 			swordTform.rotation = Quaternion.Lerp (swordTform.rotation, endPos.rotation, Time.deltaTime * animationSpeed);
-			if (swordTform.localPosition.y < endPos.localPosition.y) toEndPos = false;
+			if (swordTform.localPosition.y < endPos.localPosition.y) toEndPos = canDamage = false;
 		} else {
 			// On the way back, position and rotation each close a fraction of the remaining gap to
 			// the start pose every frame.

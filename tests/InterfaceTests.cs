@@ -65,6 +65,18 @@ public class InterfaceTests {
 		Input.SetTouch (1, 50, 150);
 		Play.Frames (1);
 		Assert.False (Interface.RepeatButton (rect, null));
+		// The banner at the bottom doesn't move the flip
+		TextAsset banner = (TextAsset)Resources.Load ("banner");
+		banner.text = "True";
+		Interface.Reinit ();
+		try {
+			Input.SetTouch (1, 50, 600);
+			Play.Frames (1);
+			Assert.True (Interface.RepeatButton (rect, null));
+		} finally {
+			banner.text = "False";
+			Interface.Reinit ();
+		}
 		Input.SetMouseButton (true, 50, 150);
 		Assert.True (Interface.RepeatButton (rect, null));
 	}

@@ -56,7 +56,7 @@ public class WeaponsTests {
 
 	[Fact]
 	public void MachinegunFiresWhileHeld () {
-		Shooter ();
+		FPS fps = Shooter ();
 		Click (160, 50);
 		string output = Play.Output (() => {
 			Input.SetTouch (1, 900, 170);
@@ -64,6 +64,10 @@ public class WeaponsTests {
 		});
 		Assert.InRange (Shots (output, "Machinegun"), 8, 10);
 		Assert.Equal (0, Shots (output, "Pistol"));
+		// Without a shot point the flash comes at the muzzle too
+		fps.machinegun.shotPoint = null;
+		output = Play.Output (() => Play.Frames (10));
+		Assert.NotEqual (0, Shots (output, "Machinegun"));
 	}
 
 	[Fact]
@@ -89,7 +93,8 @@ public class WeaponsTests {
 	[Fact]
 	public void StaffHoldsTheBallUntilReleaseThenItsLifetimeRuns () {
 		Input.mousePresent = false;
-		Transform shotPoint = Arena ().shotPoint;
+		Staff staff = Arena ();
+		Transform shotPoint = staff.shotPoint;
 		Input.SetTouch (1, 900, 170);
 		Play.Frames (200);
 		MagicBall ball = Play.Find<MagicBall> ();
@@ -99,6 +104,13 @@ public class WeaponsTests {
 		Input.LiftTouch (1);
 		Play.Frames (1);
 		Assert.Null (ball.transform.parent);
+		Assert.InRange (ball.rigidbody.velocity.z, 9.9f, 10);
+		// A press in the cooldown makes no ball, so its release pushes none
+		staff.fireDelay = 0.1f;
+		Input.SetTouch (1, 900, 170);
+		Play.Frames (6);
+		Input.LiftTouch (1);
+		Play.Frames (1);
 		Assert.InRange (ball.rigidbody.velocity.z, 9.9f, 10);
 		Play.Frames (150);
 		Assert.False (ball);
@@ -133,6 +145,18 @@ public class WeaponsTests {
 		Play.Frames (40);
 		Assert.Equal (90, dummy.currentHealth);
 		Play.Frames (50);
+		Assert.Equal (80, dummy.currentHealth);
+		// A swing that hits nothing leaves the resting blade harmless
+		Play.Find<Staff> ().enabled = false;
+		Input.LiftTouch (1);
+		dummy.transform.position = new Vector3 (-20, 1, 3);
+		Play.Frames (100);
+		Input.SetTouch (1, 900, 170);
+		Play.Frames (1);
+		Input.LiftTouch (1);
+		Play.Frames (100);
+		dummy.transform.position = Play.Find<SwordDamage> ().transform.position;
+		Play.Frames (5);
 		Assert.Equal (80, dummy.currentHealth);
 	}
 }

@@ -148,7 +148,7 @@ public class WorldTests {
 			bot = Destroyable<Bot> ("Bot", new Vector3 (0, 1, 8));
 			bot.gameObject.AddComponent<CharacterController> ();
 			bot.target = new GameObject ("Target").transform;
-			bot.jumpSpeed = 8;
+			bot.jumpSpeed = 2;
 			bot.healthBar = bot.HBGreen = bot.HBRed = new GameObject ("Bar").transform;
 		});
 		float top = 0;
@@ -159,7 +159,7 @@ public class WorldTests {
 			}
 		});
 		Assert.Contains ("Ray", output);
-		Assert.Equal (1.16f, top, 3);
+		Assert.Equal (3, top, 3);
 	}
 
 	[Fact]
@@ -263,20 +263,23 @@ public class WorldTests {
 	}
 
 	[Fact]
-	public void SplineArchesToTheMovingTargetAndShowsItsSpheresOnCall () {
+	public void SplineArchesToTheMovingTargetAndShowsItsSpheres () {
 		Play.Level (2);
 		Play.Frames (1);
 		SplineMove spline = Play.Find<SplineMove> ();
 		Vector3 a = spline.start.position, c = spline.target.position;
 		Assert.True (spline.curve.GetPoint (0) == a && spline.curve.GetPoint (1) == c);
 		Assert.True (spline.curve.GetPoint (0.5f).y > (a.y + c.y) / 2 + 1);
-		spline.ShowPreview ();
-		Play.Frames (1);
 		Transform[] spheres = Engine.objects.Where (o => o.name == "Sphere(Clone)").Select (o => o.transform).ToArray ();
 		Assert.Equal (10, spheres.Length);
 		Assert.True (spheres[5].position == spline.curve.GetPoint (0.5f));
-		Assert.True (spline.curve.GetPoint (1) == spline.target.position);
 		spline.HidePreview ();
 		Assert.All (spheres, s => Assert.Equal (-9999, s.position.y));
+		// Shown again while the target stands still
+		Play.Find<RotateAroundScript> ().enabled = false;
+		spline.ShowPreview ();
+		Play.Frames (1);
+		Assert.True (spheres[5].position == spline.curve.GetPoint (0.5f));
+		Assert.True (spline.curve.GetPoint (1) == spline.target.position);
 	}
 }

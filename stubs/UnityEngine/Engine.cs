@@ -235,7 +235,7 @@ namespace UnityEngine {
 			else mouseUp = true;
 		}
 
-		public static bool GetKeyDown (KeyCode key) { return keys.Contains (key); }
+		public static bool GetKey (KeyCode key) { return keys.Contains (key); }
 		public static bool GetMouseButtonDown (int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp (int button) { return button == 0 && mouseUp; }
 		internal static bool Clicked (Rect r) { return mouseUp && r.Contains (mouse); }
@@ -334,6 +334,7 @@ namespace UnityEngine {
 	// The stand-in's speaker prints each sound.
 	public class AudioSource : Behaviour {
 		public void PlayOneShot (AudioClip clip) { Console.WriteLine ("sound: " + clip.name); }
+		public static void PlayClipAtPoint (AudioClip clip, Vector3 position) { Console.WriteLine ("sound: " + clip.name); }
 	}
 
 	public class Camera : Behaviour {

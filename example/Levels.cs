@@ -18,7 +18,7 @@ public static class Levels {
 		return go;
 	}
 
-	static GameObject Camera (Vector3 position, Transform parent = null) {
+	public static GameObject Camera (Vector3 position, Transform parent = null) {
 		GameObject go = Make ("Main Camera", position, parent);
 		go.tag = "MainCamera";
 		go.AddComponent<Camera> ();
@@ -26,7 +26,7 @@ public static class Levels {
 		return go;
 	}
 
-	static GameObject Box (string name, Vector3 position, Vector3 size, Transform parent = null) {
+	public static GameObject Box (string name, Vector3 position, Vector3 size, Transform parent = null) {
 		GameObject go = Make (name, position, parent);
 		go.AddComponent<BoxCollider> ().size = size;
 		return go;

@@ -3,15 +3,8 @@ using UnityEngine;
 using Xunit;
 
 public class WorldTests {
-	static GameObject Box (string name, Vector3 position, float size) {
-		GameObject go = new GameObject (name);
-		go.transform.position = position;
-		go.AddComponent<BoxCollider> ().size = Vector3.one * size;
-		return go;
-	}
-
 	static Bullet Shoot (Vector3 from) {
-		GameObject go = Box ("Bullet", from, 0.2f);
+		GameObject go = Levels.Box ("Bullet", from, Vector3.one * 0.2f);
 		go.AddComponent<Rigidbody> ().useGravity = false;
 		go.rigidbody.velocity = new Vector3 (0, 0, 10);
 		Bullet bullet = go.AddComponent<Bullet> ();
@@ -29,20 +22,13 @@ public class WorldTests {
 		return d;
 	}
 
-	static void MainCamera () {
-		GameObject cam = new GameObject ("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera> ();
-		cam.transform.position = new Vector3 (0, 0, -10);
-	}
-
 	[Fact]
 	public void BulletDamagesTheRootOfWhatItHitsAndDies () {
 		Bullet bullet = null;
 		DestroyableObject target = null;
 		Play.Build (() => {
 			target = Destroyable<DestroyableObject> ("Target", Vector3.zero);
-			Box ("Body", new Vector3 (0, 0, 3), 1).transform.parent = target.transform;
+			Levels.Box ("Body", new Vector3 (0, 0, 3), Vector3.one).transform.parent = target.transform;
 			bullet = Shoot (Vector3.zero);
 		});
 		string output = Play.Output (() => Play.Frames (30));
@@ -55,8 +41,8 @@ public class WorldTests {
 	public void BulletDiesOnFinishOnTriggersAndAfterItsLiveTime () {
 		Bullet toFinish = null, toTrigger = null, astray = null;
 		Play.Build (() => {
-			Box ("Wall", new Vector3 (0, 0, 3), 1).tag = "Finish";
-			Box ("Zone", new Vector3 (5, 0, 3), 1).GetComponent<BoxCollider> ().isTrigger = true;
+			Levels.Box ("Wall", new Vector3 (0, 0, 3), Vector3.one).tag = "Finish";
+			Levels.Box ("Zone", new Vector3 (5, 0, 3), Vector3.one).GetComponent<BoxCollider> ().isTrigger = true;
 			toFinish = Shoot (Vector3.zero);
 			toTrigger = Shoot (new Vector3 (5, 0, 0));
 			astray = Shoot (new Vector3 (10, 0, 0));
@@ -73,7 +59,7 @@ public class WorldTests {
 	public void HealthBarFacesTheCameraAndShowsHealthUntilDeath () {
 		HealthBarDO d = null;
 		Play.Build (() => {
-			MainCamera ();
+			Levels.Camera (new Vector3 (0, 0, -10));
 			d = Destroyable<HealthBarDO> ("Crate", new Vector3 (0, 1, 0));
 			d.healthBar = new GameObject ("Bar").transform;
 			d.HBGreen = new GameObject ("Green").transform;
@@ -116,7 +102,7 @@ public class WorldTests {
 		DestroyableObject target = null;
 		Play.Build (() => {
 			new GameObject ("ShooterController").AddComponent<ShooterController> ();
-			MainCamera ();
+			Levels.Camera (new Vector3 (0, 0, -10));
 			target = Destroyable<DestroyableObject> ("Target", new Vector3 (0, 1, 0));
 			bot = Destroyable<Bot> ("Bot", new Vector3 (0, 1, 8));
 			bot.gameObject.AddComponent<CharacterController> ();
@@ -143,8 +129,8 @@ public class WorldTests {
 		Bot bot = null;
 		Play.Build (() => {
 			new GameObject ("ShooterController").AddComponent<ShooterController> ();
-			MainCamera ();
-			Box ("Crate", new Vector3 (0, 1, 6.5f), 1);
+			Levels.Camera (new Vector3 (0, 0, -10));
+			Levels.Box ("Crate", new Vector3 (0, 1, 6.5f), Vector3.one);
 			bot = Destroyable<Bot> ("Bot", new Vector3 (0, 1, 8));
 			bot.gameObject.AddComponent<CharacterController> ();
 			bot.target = new GameObject ("Target").transform;
@@ -181,7 +167,7 @@ public class WorldTests {
 	[Fact]
 	public void TurretFiresForwardEveryFireDelay () {
 		Play.Build (() => {
-			GameObject bullet = Box ("Bullet", Vector3.zero, 0.2f);
+			GameObject bullet = Levels.Box ("Bullet", Vector3.zero, Vector3.one * 0.2f);
 			bullet.AddComponent<Rigidbody> ().useGravity = false;
 			bullet.AddComponent<Bullet> ().liveTime = 5;
 			Engine.Prefab (bullet);
@@ -226,13 +212,13 @@ public class WorldTests {
 		DestroyableObject npc = null;
 		GameObject crate = null;
 		Play.Build (() => {
-			GameObject zone = Box ("Zone", Vector3.zero, 10);
+			GameObject zone = Levels.Box ("Zone", Vector3.zero, Vector3.one * 10);
 			zone.GetComponent<BoxCollider> ().isTrigger = true;
 			zone.AddComponent<DestroyOut> ();
 			npc = Destroyable<DestroyableObject> ("Npc", Vector3.zero);
 			npc.gameObject.AddComponent<CharacterController> ();
 			crate = new GameObject ("Crate");
-			Box ("Part", Vector3.zero, 1).AddComponent<Rigidbody> ().transform.parent = crate.transform;
+			Levels.Box ("Part", Vector3.zero, Vector3.one).AddComponent<Rigidbody> ().transform.parent = crate.transform;
 		});
 		Assert.Contains ("sound: dead", Play.Output (() => Play.Frames (1)));
 		Assert.False (npc);

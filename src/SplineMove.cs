@@ -11,11 +11,11 @@ public class Bezier3{
 
 	public virtual Vector3 GetPoint(float t){
 		float u = 1 - t;
-		float tt = u * u;
+		float uu = u * u;
 		float ut = 2 * t * u;
-		float uu = t * t;
+		float tt = t * t;
 
-		return new Vector3( tt*a.x + ut*b.x + uu*c.x, tt*a.y + ut*b.y + uu*c.y, tt*a.z + ut*b.z + uu*c.z );
+		return new Vector3( uu*a.x + ut*b.x + tt*c.x, uu*a.y + ut*b.y + tt*c.y, uu*a.z + ut*b.z + tt*c.z );
 	}
 }
 

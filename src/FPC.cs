@@ -88,12 +88,12 @@ public class FPC : MonoBehaviour {
 	// Прицел(?)
 	private void UpdateCameraRotation(){
 		cameraTform.Rotate(deltaView.delta.y, 0, 0, Space.Self);
-		float zAngle = cameraTform.localEulerAngles.x;
-		if(Mathf.Abs(zAngle) > 180){
-			zAngle -= 360 * Mathf.Sign(zAngle);
+		float xAngle = cameraTform.localEulerAngles.x;
+		if(Mathf.Abs(xAngle) > 180){
+			xAngle -= 360 * Mathf.Sign(xAngle);
 		}
-		if(Mathf.Abs(zAngle) > 85){
-			Quaternion cTransRot = Quaternion.Euler(85 * Mathf.Sign(zAngle), cameraTform.localEulerAngles.y, cameraTform.localEulerAngles.z);
+		if(Mathf.Abs(xAngle) > 85){
+			Quaternion cTransRot = Quaternion.Euler(85 * Mathf.Sign(xAngle), cameraTform.localEulerAngles.y, cameraTform.localEulerAngles.z);
 			cameraTform.localRotation = cTransRot;
 		}
 	}

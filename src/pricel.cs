@@ -10,7 +10,7 @@ public class pricel : MonoBehaviour
 	public UserInterface 	UserInt;
 	Rect					position;
 
-	bool					flag = true;
+	bool					visible = true;
 	
 	#region Methods
 	// Use this for initialization
@@ -27,23 +27,23 @@ public class pricel : MonoBehaviour
 		// Modes other than these three leave the flag unchanged.
 		if (UserInt.Mode == InterfaceMode.Game) 
 		{
-			flag = true;
+			visible = true;
 		}
 
 		if (UserInt.Mode == InterfaceMode.GameMenu) 
 		{
-			flag = false;
+			visible = false;
 		}
 		
 		if (UserInt.Mode == InterfaceMode.Loose) 
 		{
-			flag = false;
+			visible = false;
 		}
 	}
 	
 	void OnGUI() 
 	{
-		if (flag) 
+		if (visible) 
 		{
 			GUI.DrawTexture (position, crosshairTexture);
 		}

@@ -214,19 +214,19 @@ public static class Interface {
 	}
 	
 	static private bool GetBannerFromFile() {
-		bool flag;
+		bool show;
 		// Every failure is caught, logged and treated as no banner. A missing "banner" asset
 		// leaves textAsset null, and text that bool.Parse rejects throws too. Parsing ignores
 		// case.
 		try {
 			const string PATH_TO_FILE = "banner";
 			TextAsset textAsset = Resources.Load(PATH_TO_FILE) as TextAsset;
-			flag = bool.Parse (textAsset.text);
+			show = bool.Parse (textAsset.text);
 		} catch {
 			Debug.LogError ("Banner file not found");
-			flag = false;
+			show = false;
 		}
-		return flag;
+		return show;
 	}
 	
 	/// <summary>

@@ -331,20 +331,17 @@ public static class Interface {
 		// рассчитываем положение тени и текста
 		Rect shadowRect = GetShadowRect(rect);
 		
-		string shadowText = text;
 		// Copies of the shared styles carry the requested alignment, so ShadowTextStyle and
 		// TextStyle keep their own.
 		GUIStyle tempStyle = new GUIStyle (ShadowTextStyle);
 		// Если нужно - переназначеем alignment
 		tempStyle.alignment = anchor;
 		// сначала выводим тень, затем текст
-		GUI.Label (shadowRect, shadowText, tempStyle);
+		GUI.Label (shadowRect, text, tempStyle);
 		
-		Rect textRect = rect;
-		string labelText = text;
 		tempStyle = new GUIStyle (TextStyle);
 		tempStyle.alignment = anchor;
-		GUI.Label (textRect, labelText, tempStyle);
+		GUI.Label (rect, text, tempStyle);
 	}
 	
 	/// <summary>

@@ -13,17 +13,17 @@ public class HealthBarDO : DestroyableObject {
 	public override void Damage ()
 	{
 		base.Damage ();
-		UpdateHalthBar ();
+		UpdateHealthBar ();
 	}
 
-	private void UpdateHalthBar(){
+	private void UpdateHealthBar(){
 
-		float halPc = ((float)currentHealth / (float)health);
+		float healthPc = (float)currentHealth / health;
 
-		HBGreen.localScale = new Vector3(HBGreen.localScale.x, HBGreen.localScale.y, halPc);
-		HBGreen.localPosition= new Vector3((1-halPc)*5, HBGreen.localPosition.y, HBGreen.localPosition.z);
+		HBGreen.localScale = new Vector3(HBGreen.localScale.x, HBGreen.localScale.y, healthPc);
+		HBGreen.localPosition= new Vector3((1-healthPc)*5, HBGreen.localPosition.y, HBGreen.localPosition.z);
 
-		HBRed.localScale = new Vector3(HBRed.localScale.x, HBRed.localScale.y, 1-halPc);
-		HBRed.localPosition = new Vector3(-5+(1-halPc)*5, HBRed.localPosition.y, HBRed.localPosition.z);
+		HBRed.localScale = new Vector3(HBRed.localScale.x, HBRed.localScale.y, 1-healthPc);
+		HBRed.localPosition = new Vector3(-5+(1-healthPc)*5, HBRed.localPosition.y, HBRed.localPosition.z);
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class FPS : FPC {
 	public Pistol pistol;
 	public Texture2D pistolTexture;
-	private Rect pistolButonRect;
+	private Rect pistolButtonRect;
 
 	public Machinegun machinegun;
 	public Texture2D machinegunTexture;
@@ -45,7 +45,7 @@ public class FPS : FPC {
 		float offset = buttonSize / 10;
 		float offsetY = buttonHeight / 10;
 
-		pistolButonRect = new Rect (offset, offsetY, buttonSize, buttonHeight );
+		pistolButtonRect = new Rect (offset, offsetY, buttonSize, buttonHeight );
 		machinegunButtonRect = new Rect (offset * 2 + buttonSize, offsetY, buttonSize, buttonHeight );
 		shotgunButtonRect = new Rect (offset * 3 + buttonSize * 2 , offsetY, buttonSize, buttonHeight );
 
@@ -54,7 +54,7 @@ public class FPS : FPC {
 	}
 
 	void OnGUI(){
-		if (GUI.Button (pistolButonRect, pistolTexture, buttonStyle)) {
+		if (GUI.Button (pistolButtonRect, pistolTexture, buttonStyle)) {
 			pistol.enabled = true;
 			machinegun.enabled = false;
 			shotgun.enabled = false;

@@ -8,12 +8,7 @@ public class JoystickControl : Control {
 	public Vector2 joyPosition;
 
 	protected override void Start () {
-		float sy;
-		if (!Interface.BannerShow) {
-			sy = Screen.height;
-		} else {
-			sy = Screen.height - Interface.bannerSizeY;
-		}
+		float sy = Interface.FullScreen.height;
 		float size = Interface.defaultButtonSizeX * 3;
 		ControlRect = new Rect (Interface.defaultButtonSizeX / 2, sy - size - Interface.defaultButtonSizeY / 2, size, size);
 	}
